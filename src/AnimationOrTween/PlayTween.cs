@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace AnimationOrTween
+{
+	/// <summary>
+	/// Values are signed so Reverse and Forward can act as play directions.
+	/// </summary>
+	public enum Direction { Reverse = -1, Toggle = 0, Forward = 1, }
+	public enum EnableCondition { DoNothing = 0, EnableThenPlay = 1, }
+	public enum DisableCondition { DisableAfterReverse = -1, DoNotDisable = 0, DisableAfterForward = 1, }
+}

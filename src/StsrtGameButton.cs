@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class StsrtGameButton : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	void OnPress (bool index) {
+	
+		// NGUI passes false on release, so the level loads when the press ends.
+		if(! index){
+			Application.LoadLevel("main");
+		}
+		
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Exit takes priority if both flags are set.
+/// </summary>
+public class scorePageButtons : MonoBehaviour {
+	public bool exit;
+	public bool returnGame;
+	public accountManager acm_;
+	
+	private void OnPress(bool index)
+	{
+		if(index==false)
+		{
+			if(exit==true)
+			{
+				Application.Quit();
+			}
+			else if(returnGame==true)
+			{
+				// Requires a scene named "login" in the build settings.
+				Application.LoadLevel("login");
+			}
+		}
+	
+	}
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class soundController : MonoBehaviour {
+	
+	private void OnEnable () {
+		
+		SndControll();
+	}
+	
+	public void SndControll()
+	{
+		// Only the value 1 pauses; any other value unpauses all audio.
+		int getSndState=PlayerPrefs.GetInt("mute");
+		if(getSndState==1)
+		{
+			AudioListener.pause=true;
+		}
+		else
+		{
+			AudioListener.pause=false;
+		}
+	}
+	
+}
