@@ -28,15 +28,15 @@ public class seaHen : MonoBehaviour {
 		}
 		else if(x_tir<100)
 		{
-			x_tir+=Time.fixedDeltaTime*250;
-			eu.x-=Time.fixedDeltaTime*300;
+			x_tir+=Time.deltaTime*250;
+			eu.x-=Time.deltaTime*300;
 			transform.eulerAngles=eu;
 		}
 	
 	}
 	
 	void OnTriggerEnter (Collider other) {
-		if(other.tag=="bullet" || other.tag =="bullet3" )
+		if(!finished && (other.tag=="bullet" || other.tag =="bullet3"))
 		{
 			if(other.tag =="bullet3")
 			{

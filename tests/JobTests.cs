@@ -173,7 +173,9 @@ public class JobTests {
 		Rigidbody body = bird.GetComponent<Rigidbody>();
 		Assert.True(!body.isKinematic && body.useGravity);
 		Assert.Equal(5, body.velocity.magnitude, 3);
-		Do("wait 2.9");
+		Do("release shotButton", "wait 1", "press shotButton", "hit bird0");
+		Assert.Equal(new[] { 1, 0, 0 }, Get<huntedBirds>("birds").hunted);
+		Do("wait 1.9");
 		Assert.True(bird);
 		Do("wait 0.2");
 		Assert.False(bird);
