@@ -91,14 +91,15 @@ public class SetLeaderBoards : MonoBehaviour {
 		
 		// Reversed so the last-stored scores come first; only the first ten are shown, and rows
 		// past count keep their old text.
-		highScores.Reverse();
+		List<int> newestFirst = new List<int>(highScores);
+		newestFirst.Reverse();
 		
-		int count = highScores.Count;
+		int count = newestFirst.Count;
 		if(count>10) count = 10;
 		
 
 		for(int i=0; i<count; i++){
-			scores_labels[i].text = highScores[i].ToString();
+			scores_labels[i].text = newestFirst[i].ToString();
 		}
 		
 	}

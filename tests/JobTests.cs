@@ -220,6 +220,13 @@ public class JobTests {
 		Do("wait 0.06");
 		Assert.Equal("0 3 0 12", Texts("bird_1 bird_2 bird_3 playerScore"));
 		Assert.Equal("12 3", Texts("score0 score9"));
+		Open("scoreScene");
+		GameObject board = GameObject.Find("board");
+		board.GetComponent<SetLeaderBoards>().highScores = new List<int> { 1, 2 };
+		board.SetActive(false);
+		board.SetActive(true);
+		Do("wait 0.12");
+		Assert.Equal("2 1", Texts("score0 score1"));
 	}
 
 	[Fact]
