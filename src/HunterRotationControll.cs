@@ -31,6 +31,12 @@ public class HunterRotationControll : MonoBehaviour {
 		EasyJoystick.On_JoystickMoveEnd += On_JoystickMoveEnd;
 	}
 	
+	void OnDisable()
+	{
+		EasyJoystick.On_JoystickMove -= On_JoystickMove;
+		EasyJoystick.On_JoystickMoveEnd -= On_JoystickMoveEnd;
+	}
+	
 	private void On_JoystickMove(MovingJoystick move){
 		// Held between events so FixedUpdate keeps turning while the stick stays still.
 		joystickMovement = move.joystickAxis;

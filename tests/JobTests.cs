@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -156,6 +157,8 @@ public class JobTests {
 		Do("stick 1 1", "wait 2");
 		Assert.Equal(-70, hunter.eulerAngles.x, 2);
 		Assert.Equal(135, hunter.eulerAngles.y, 2);
+		Application.LoadLevel("main");
+		Assert.Single(((System.Delegate)typeof(EasyJoystick).GetField("On_JoystickMove", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).GetInvocationList());
 	}
 
 	[Fact]

@@ -395,7 +395,7 @@ namespace UnityEngine
 			else timers.Add((Time.fixedTime + seconds, act));
 		}
 
-		// Destroys the object with its components and everything under it.
+		// Destroys the object with its components and everything under it, sending OnDisable to the active.
 		internal static void Kill(Object o)
 		{
 			o.destroyed = true;
@@ -403,6 +403,7 @@ namespace UnityEngine
 			if (g == null) return;
 			foreach (GameObject d in objects.Where(x => x.transform.IsChildOf(g.transform)).ToArray())
 			{
+				if (d.activeInHierarchy) foreach (MonoBehaviour b in d.GetComponents<MonoBehaviour>()) Call(b, "OnDisable");
 				d.destroyed = true;
 				foreach (Component c in d.components) c.destroyed = true;
 				objects.Remove(d);
