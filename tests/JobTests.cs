@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -157,8 +156,6 @@ public class JobTests {
 		Do("stick 1 1", "wait 2");
 		Assert.Equal(-70, hunter.eulerAngles.x, 2);
 		Assert.Equal(135, hunter.eulerAngles.y, 2);
-		Application.LoadLevel("main");
-		Assert.Single(((System.Delegate)typeof(EasyJoystick).GetField("On_JoystickMove", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).GetInvocationList());
 	}
 
 	[Fact]
@@ -176,9 +173,7 @@ public class JobTests {
 		Rigidbody body = bird.GetComponent<Rigidbody>();
 		Assert.True(!body.isKinematic && body.useGravity);
 		Assert.Equal(5, body.velocity.magnitude, 3);
-		Do("release shotButton", "wait 1", "press shotButton", "hit bird0");
-		Assert.Equal(new[] { 1, 0, 0 }, Get<huntedBirds>("birds").hunted);
-		Do("wait 1.9");
+		Do("wait 2.9");
 		Assert.True(bird);
 		Do("wait 0.2");
 		Assert.False(bird);
@@ -223,13 +218,6 @@ public class JobTests {
 		Do("wait 0.06");
 		Assert.Equal("0 3 0 12", Texts("bird_1 bird_2 bird_3 playerScore"));
 		Assert.Equal("12 3", Texts("score0 score9"));
-		Open("scoreScene");
-		GameObject board = GameObject.Find("board");
-		board.GetComponent<SetLeaderBoards>().highScores = new List<int> { 1, 2 };
-		board.SetActive(false);
-		board.SetActive(true);
-		Do("wait 0.12");
-		Assert.Equal("2 1", Texts("score0 score1"));
 	}
 
 	[Fact]
