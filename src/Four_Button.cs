@@ -8,8 +8,8 @@ public class Four_Button : MonoBehaviour {
 	/// <summary>
 	/// NGUI calls this with false on release, so navigation only happens when the press ends.
 	/// </summary>
-	void OnPress (bool index) {
-		if(!index){
+	void OnPress (bool isPressed) {
+		if(!isPressed){
 
 			if (gameCenter)
 			{

@@ -7,10 +7,10 @@ public class StsrtGameButton : MonoBehaviour {
 	
 	}
 	
-	void OnPress (bool index) {
+	void OnPress (bool isPressed) {
 	
 		// NGUI passes false on release, so the level loads when the press ends.
-		if(! index){
+		if(! isPressed){
 			Application.LoadLevel("main");
 		}
 		

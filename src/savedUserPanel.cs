@@ -40,10 +40,10 @@ public class savedUserPanel : MonoBehaviour {
 	
 	}
 	
-	private void OnPress(bool index)
+	private void OnPress(bool isPressed)
 	{
 		// Acts on release, not on press down.
-		if(index==false)
+		if(isPressed==false)
 		{
 			if(anotherAccount==true)
 			{

@@ -8,9 +8,9 @@ public class scorePageButtons : MonoBehaviour {
 	public bool returnGame;
 	public accountManager acm_;
 	
-	private void OnPress(bool index)
+	private void OnPress(bool isPressed)
 	{
-		if(index==false)
+		if(isPressed==false)
 		{
 			if(exit==true)
 			{

@@ -10,9 +10,9 @@ public class shotButton : MonoBehaviour {
 	/// <summary>
 	/// Pressing draws the arrow; releasing fires it.
 	/// </summary>
-	private void OnPress(bool index)
+	private void OnPress(bool isPressed)
 	{
-		if(index==true)
+		if(isPressed==true)
 		{
 			hunter_.TackArrow();
 

@@ -26,10 +26,10 @@ public class soundButton : MonoBehaviour {
 		
 	}
 	
-	private void OnPress(bool index)
+	private void OnPress(bool isPressed)
 	{
     	UIButton btn=GetComponent<UIButton>();
-		if(index==false)
+		if(isPressed==false)
 		{
 			int getSndState=PlayerPrefs.GetInt("mute");
 			
