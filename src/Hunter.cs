@@ -11,7 +11,7 @@ public class Hunter : MonoBehaviour {
 	public GameObject newArrow;
 	public bool catch_;
 	float arrowPower;
-	float timeToPowe;
+	float timeToPower;
 	public GameObject[] arrowArray = new GameObject[3];
 	public UISprite windSprite;
 
@@ -109,7 +109,7 @@ public class Hunter : MonoBehaviour {
 			animation.Play("ready");
 
 			catch_ = true;
-			newArrow = (GameObject)Instantiate( arrowArray[arrowNumber], instantiatePos.position, instantiatePos.rotation ) as GameObject;
+			newArrow = (GameObject)Instantiate( arrowArray[arrowNumber], instantiatePos.position, instantiatePos.rotation );
 			newArrow.transform.parent = instantiatePos;
 
 			all_Arrow_Shot++;
