@@ -56,10 +56,10 @@ public class HunterRotationControll : MonoBehaviour {
 		rotationX -= joystickMovement.y * Time.maximumDeltaTime * 4;
 		rotationX = Mathf.Clamp( rotationX , -70 , 30);
 		
-		Vector3 deneme = new Vector3( rotationX , rotationY , thisTransform.localEulerAngles.z);
+		Vector3 targetAngles = new Vector3( rotationX , rotationY , thisTransform.localEulerAngles.z);
 		// Slerp clamps t to 1, so once 100 * maximumDeltaTime reaches 1 this sets the angles
 		// directly.
-		thisTransform.localEulerAngles = Vector3.Slerp(thisTransform.localEulerAngles , deneme , 100 * Time.maximumDeltaTime);
+		thisTransform.localEulerAngles = Vector3.Slerp(thisTransform.localEulerAngles , targetAngles , 100 * Time.maximumDeltaTime);
 		
 		tweakedLastFrame = false;
 	}

@@ -28,11 +28,11 @@ public class savedUserPanel : MonoBehaviour {
 	
 		if(playeAsGust)
 		{
-			string getPlayerType=PlayerPrefs.GetString("callFromScoreBoard");
-			print(getPlayerType+"____");
+			string callFromScoreBoard=PlayerPrefs.GetString("callFromScoreBoard");
+			print(callFromScoreBoard+"____");
 			// Hides the guest button unless the stored flag says the panel was opened from the
 			// score board; any other value, including unset, keeps it shown.
-			if(getPlayerType=="false")
+			if(callFromScoreBoard=="false")
 			{
 				gameObject.SetActive(false);
 			}

@@ -10,7 +10,7 @@ public class seaHen : MonoBehaviour {
 	public float speed;
 	public bool finished;
 	Vector3 tir_rot;
-	float x_tir;
+	float tumbleProgress;
 	Vector3 eu;
 	// Use this for initialization
 	void Start () {
@@ -26,9 +26,9 @@ public class seaHen : MonoBehaviour {
 		{
 			transform.Translate (Vector3.forward*Time.deltaTime*speed);		
 		}
-		else if(x_tir<100)
+		else if(tumbleProgress<100)
 		{
-			x_tir+=Time.deltaTime*250;
+			tumbleProgress+=Time.deltaTime*250;
 			eu.x-=Time.deltaTime*300;
 			transform.eulerAngles=eu;
 		}
