@@ -65,16 +65,12 @@ public class SetLeaderBoards : MonoBehaviour {
 	public void ShowScoreAndRank(){
 		
 		// Counts read as 0 when never saved.
-		int bird1 = PlayerPrefs.GetInt("bird_1");
-		birdsCount[0].text = bird1.ToString();
-		int bird2 = PlayerPrefs.GetInt("bird_2");
-		birdsCount[1].text = bird2.ToString();
-		int bird3 = PlayerPrefs.GetInt("bird_3");
-		birdsCount[2].text = bird3.ToString();
+		birdsCount[0].text = PlayerPrefs.GetInt("bird_1").ToString();
+		birdsCount[1].text = PlayerPrefs.GetInt("bird_2").ToString();
+		birdsCount[2].text = PlayerPrefs.GetInt("bird_3").ToString();
 		
 		
-		int playerScores = PlayerPrefs.GetInt("currentScore");
-		playerScore_label.text = playerScores.ToString();
+		playerScore_label.text = PlayerPrefs.GetInt("currentScore").ToString();
 		
 		
 		// HighScores is a Base64 string of a binary-serialized List<int>; when it is empty, the

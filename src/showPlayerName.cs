@@ -5,9 +5,7 @@ public class showPlayerName : MonoBehaviour {
 	private void OnEnable () {
 		
 		// An unset key shows an empty label.
-		string getName=PlayerPrefs.GetString("playername");
-		
-		gameObject.GetComponent<UILabel>().text=getName;
+		gameObject.GetComponent<UILabel>().text=PlayerPrefs.GetString("playername");
 	}
 	
 	// Update is called once per frame

@@ -10,9 +10,8 @@ public class soundButton : MonoBehaviour {
 	private void OnEnable () {
 		
 		UIButton btn=GetComponent<UIButton>();
-		int getSndState=PlayerPrefs.GetInt("mute");
 		
-		if(getSndState==0)
+		if(PlayerPrefs.GetInt("mute")==0)
 		{
 			btn.normalSprite="sound-on";
 			sound_bg.spriteName="sound-on";
@@ -31,9 +30,7 @@ public class soundButton : MonoBehaviour {
     	UIButton btn=GetComponent<UIButton>();
 		if(isPressed==false)
 		{
-			int getSndState=PlayerPrefs.GetInt("mute");
-			
-			if(getSndState==0)
+			if(PlayerPrefs.GetInt("mute")==0)
 			{
 				PlayerPrefs.SetInt("mute",1);
 				btn.normalSprite="sound-off";

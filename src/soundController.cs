@@ -10,8 +10,7 @@ public class soundController : MonoBehaviour {
 	public void SndControll()
 	{
 		// Only the value 1 pauses; any other value unpauses all audio.
-		int getSndState=PlayerPrefs.GetInt("mute");
-		if(getSndState==1)
+		if(PlayerPrefs.GetInt("mute")==1)
 		{
 			AudioListener.pause=true;
 		}
