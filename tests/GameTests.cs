@@ -7,9 +7,9 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/jobs.md, by number, then the rules those jobs rest on; each starts a scene as
+// One test for each thing the game does, then the rules they rest on; each starts a scene as
 // the start does and gives it the start's typed commands.
-public class JobTests {
+public class GameTests {
 
 	static void Open(string level, params string[] prefs) {
 		PlayerPrefs.DeleteAll();
@@ -32,7 +32,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job01_StartButtonsLoadMain() {
+	public void StartButtonsLoadMain() {
 		Open("menu");
 		Do("release StsrtGameButton");
 		Assert.Equal("main", Application.loadedLevelName);
@@ -44,7 +44,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job02_GameCenterOpensLoginAndMarksTheScoreBoard() {
+	public void GameCenterOpensLoginAndMarksTheScoreBoard() {
 		Open("menu");
 		Do("release gameCenter");
 		Assert.Equal("login", Application.loadedLevelName);
@@ -56,7 +56,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job03_SoundButtonShowsAndFlipsMute() {
+	public void SoundButtonShowsAndFlipsMute() {
 		Open("menu", "pref mute 1");
 		Assert.Equal("sound-off", Get<UIButton>("soundButton").normalSprite);
 		Assert.True(AudioListener.pause);
@@ -70,7 +70,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job04_LanguagePicksTheSprite() {
+	public void LanguagePicksTheSprite() {
 		Open("menu", "pref language english");
 		Assert.Equal("title_en", Get<UISprite>("title").spriteName);
 		Open("menu", "pref language English");
@@ -78,13 +78,13 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job05_PlayerNameIsShown() {
+	public void PlayerNameIsShown() {
 		Open("scoreScene", "pref playername Sara");
 		Assert.Equal("Sara", Texts("showPlayerName"));
 	}
 
 	[Fact]
-	public void Job06_DrawAndFire() {
+	public void DrawAndFire() {
 		Open("main");
 		Do("wait 0.1", "press shotButton");
 		Hunter hunter = Get<Hunter>("hunter");
@@ -104,7 +104,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job07_EmptyTypeMovesToTheNextAndAddAmmoAddsFour() {
+	public void EmptyTypeMovesToTheNextAndAddAmmoAddsFour() {
 		Open("main");
 		Get<ammuButtons>("ammo0").ammuCount = 0;
 		Do("press shotButton");
@@ -117,7 +117,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job08_WindGrowsWithTheLevel() {
+	public void WindGrowsWithTheLevel() {
 		Open("main");
 		Hunter hunter = Get<Hunter>("hunter");
 		Do("wait 0.1");
@@ -134,7 +134,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job09_LastArrowEndsTheGame() {
+	public void LastArrowEndsTheGame() {
 		Open("main");
 		Get<ammuButtons>("ammo1").ammuCount = 0;
 		Get<ammuButtons>("ammo2").ammuCount = 0;
@@ -146,7 +146,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10_StickTurnsTheHunterWithinItsLimits() {
+	public void StickTurnsTheHunterWithinItsLimits() {
 		Open("main");
 		Transform hunter = GameObject.Find("hunter").transform;
 		Do("stick -0.3 0", "wait 0.5");
@@ -159,7 +159,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job11_HitBirdFallsAndScores() {
+	public void HitBirdFallsAndScores() {
 		Open("main");
 		Transform bird = GameObject.Find("bird0").transform;
 		float x = bird.position.x;
@@ -183,7 +183,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job12_GameEndSavesTheScores() {
+	public void GameEndSavesTheScores() {
 		Open("main", "pref mainscore 15");
 		Do("press shotButton", "hit bird0", "release shotButton", "wait 1", "press shotButton", "hit bird2");
 		Get<huntedBirds>("birds").finishGame();
@@ -196,7 +196,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job13_ClockCountsDownAndEndsTheGame() {
+	public void ClockCountsDownAndEndsTheGame() {
 		Open("main");
 		Get<timer>("timer").max_time = 62;
 		Do("wait 1");
@@ -209,7 +209,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job14_LocalBoardShowsTenNewestScores() {
+	public void LocalBoardShowsTenNewestScores() {
 		MemoryStream saved = new MemoryStream();
 		new BinaryFormatter().Serialize(saved, new List<int> { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 });
 		Open("scoreScene", "pref bird_2 3", "pref currentScore 12", "pref HighScores " + System.Convert.ToBase64String(saved.ToArray()));
@@ -221,7 +221,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job15_OnlineBoardFillsTheRows() {
+	public void OnlineBoardFillsTheRows() {
 		Open("login");
 		Do("wait 0.2");
 		string[] names = new string[10], scores = new string[10];
@@ -235,7 +235,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job16_StatusPanelShowsThePlayerOrTheGuest() {
+	public void StatusPanelShowsThePlayerOrTheGuest() {
 		Open("login", "pref mainscore 7");
 		Get<savedUserPanel>("playeAsGust").gust_panel.SetActive(true);
 		Assert.Equal("Gust 7 0", Texts("playerName highScore rank"));
@@ -249,7 +249,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job17_SavedUserPanelButtons() {
+	public void SavedUserPanelButtons() {
 		foreach (string[] step in new[] { new[] { "anotherAccount", "loginPanel" }, new[] { "backToRegister", "registerPanel" }, new[] { "playeAsGust", "gustPanel" } }) {
 			Open("login");
 			Do("release " + step[0]);
@@ -264,7 +264,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job18_ScorePageButtons() {
+	public void ScorePageButtons() {
 		Open("scoreScene");
 		Do("release returnGame");
 		Assert.Equal("login", Application.loadedLevelName);
